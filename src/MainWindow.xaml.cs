@@ -40,10 +40,19 @@ namespace Start
                 foreach (Process process in arrProcess)
                 {
                     //是否存在   是否为同一目录
-                    if (process.Id != currentProcess.Id && process.MainModule.FileName.ToLower() == strEXEPath.ToLower())
+                    try
                     {
-                        flagExists = false;
+                        if (process.Id != currentProcess.Id && process.MainModule.FileName.ToLower() == strEXEPath.ToLower())
+                        {
+                            flagExists = false;
+                        }
                     }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                        // A copy whose path can't be read (another user's, elevated or of other
+                        // bitness) is not known to be from this folder, so it is ignored too.
+                    }
+                    process.Dispose();
                 }
                 if (flagExists)
                 {
@@ -86,13 +95,14 @@ namespace Start
                 process.StartInfo = info;
                 try
                 {
-                    // A failed start is swallowed, so the launcher still closes and shows no
-                    // message.
                     process.Start();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    // A failed start says why before the launcher closes.
+                    MessageBox.Show("主程序启动失败。" + Environment.NewLine + "The main program failed to start." + Environment.NewLine + ex.Message, "Start");
                 }
+                process.Dispose();
             }
         }
     }
