@@ -20,19 +20,19 @@ namespace Start
         {
             // False once the exe is missing, which skips the launch and leaves that message
             // showing.
-            Boolean flag = true;
+            Boolean exeFound = true;
             //当前目录
             string strEXEPath = AppDomain.CurrentDomain.BaseDirectory + "ShopFW.exe";
             if (!System.IO.File.Exists(strEXEPath))
             {
                 this.TipsInfo1.Text = "主程序缺失,请重新安装软件。";
                 this.TipsInfo2.Text = "The main program is missing, please reinstall the software.";
-                flag = false;
+                exeFound = false;
             }
-            if (flag)
+            if (exeFound)
             {
                 Process currentProcess = Process.GetCurrentProcess();
-                Boolean flagExists = true;
+                Boolean canStart = true;
                 //打开的所有进程
                 Process[] arrProcess = Process.GetProcessesByName("ShopFW");
                 // Only a ShopFW copy started from this same folder blocks the launch; copies
@@ -44,7 +44,7 @@ namespace Start
                     {
                         if (process.Id != currentProcess.Id && process.MainModule.FileName.ToLower() == strEXEPath.ToLower())
                         {
-                            flagExists = false;
+                            canStart = false;
                         }
                     }
                     catch (System.ComponentModel.Win32Exception)
@@ -54,7 +54,7 @@ namespace Start
                     }
                     process.Dispose();
                 }
-                if (flagExists)
+                if (canStart)
                 {
                     //打开进程
                     ProcessStartExe(strEXEPath);
